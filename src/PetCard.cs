@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Game;
 
 namespace WELRINOR
 {
@@ -18,7 +17,7 @@ namespace WELRINOR
         {
             // The listener is added in Awake and never removed here, so it stays registered after
             // this card is destroyed.
-            C_MsgEvent.AddMsgListener(Enum_EvenKey.UICard, p =>
+            Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.UICard, p =>
             {
                 // 若激活了一只宠物，关闭对应的宠物卡片
                 if (p.Key == "UesPet" && PetMode == 1)
@@ -58,11 +57,11 @@ namespace WELRINOR
                 // Any PetMode other than 1, including 0, falls through to the talent-tree message.
                 if (PetMode == 1)
                 {
-                    C_MsgEvent.SendMessage(Enum_EvenKey.Player, new KeyValuesUpdate("UesPetCard", Carp));
+                    Game.C_MsgEvent.SendMessage(Enum_EvenKey.Player, new KeyValuesUpdate("UesPetCard", Carp));
                 }
                 else
                 {
-                    C_MsgEvent.SendMessage(Enum_EvenKey.Player, new KeyValuesUpdate("UesTalent_PetCard", Carp));
+                    Game.C_MsgEvent.SendMessage(Enum_EvenKey.Player, new KeyValuesUpdate("UesTalent_PetCard", Carp));
                 }
 
             }

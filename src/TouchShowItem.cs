@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Game;
 
 namespace WELRINOR
 {
@@ -19,7 +18,7 @@ namespace WELRINOR
             // The panel opens before the entry ids are sent to it.
             Game.C_UI.ShowUIForms("UITouchNotile");
             open = true;
-            C_MsgEvent.SendMessage(Enum_EvenKey.TouchNotile, new KeyValuesUpdate("TouchNotileShow", IdText));
+            Game.C_MsgEvent.SendMessage(Enum_EvenKey.TouchNotile, new KeyValuesUpdate("TouchNotileShow", IdText));
         }
 
         public void OnPointerExit(PointerEventData eventData)

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace WELRINOR
+{
+    public class BaseUIItem : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace WELRINOR
+{
+    public class BattlePlayerData
+    {
+        public HeroUnderFireData M_HeroUnderFireData = new HeroUnderFireData();
+    }
+}

@@ -1,0 +1,7 @@
+namespace WELRINOR
+{
+    public class Cfg_Hero
+    {
+        public int MzSkillCoolDown;
+    }
+}

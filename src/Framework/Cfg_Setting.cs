@@ -1,0 +1,8 @@
+namespace WELRINOR
+{
+    public class Cfg_Setting
+    {
+        public int[] ValArray;
+        public int[] Name;
+    }
+}

@@ -1,0 +1,9 @@
+namespace WELRINOR
+{
+    public enum Enum_CardUpType
+    {
+        PowerPoint,
+        Indomitable,
+        Rebirth,
+    }
+}

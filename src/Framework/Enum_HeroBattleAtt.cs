@@ -1,0 +1,10 @@
+namespace WELRINOR
+{
+    public enum Enum_HeroBattleAtt
+    {
+        Attack,
+        Defend,
+        Power,
+        Defence_Magic,
+    }
+}

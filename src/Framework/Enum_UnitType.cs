@@ -1,0 +1,7 @@
+namespace WELRINOR
+{
+    public enum Enum_UnitType
+    {
+        Unknown,
+    }
+}

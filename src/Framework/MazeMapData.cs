@@ -1,0 +1,11 @@
+using System;
+
+namespace WELRINOR
+{
+    [Serializable]
+    public class MazeMapData
+    {
+        public int MapId;
+        public int NowIntoTeam;
+    }
+}

@@ -1,0 +1,8 @@
+namespace WELRINOR
+{
+    public enum UIFormLucenyType
+    {
+        Lucecy,
+        HalfLucecy,
+    }
+}

@@ -1,0 +1,9 @@
+namespace WELRINOR
+{
+    public enum UIFormShowMode
+    {
+        Normal,
+        ReverseChange,
+        HideOther,
+    }
+}

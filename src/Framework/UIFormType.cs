@@ -1,0 +1,9 @@
+namespace WELRINOR
+{
+    public enum UIFormType
+    {
+        Normal,
+        Fixed,
+        PopUp,
+    }
+}
