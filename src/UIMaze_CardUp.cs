@@ -252,6 +252,7 @@ namespace WELRINOR
                     
                     // The requested values are copied into cardData, because cardData is what the
                     // OK handler sends with event 75.
+                    cardData = new CardData();
                     cardData.CardCfgId = getdata.CardCfgId;
                     cardData.Frist = getdata.Frist;
                     cardData.CardId = getdata.CardId;
@@ -264,6 +265,7 @@ namespace WELRINOR
                     mode = 6;
                     // Only CardCfgId is taken from the message. Price and Level come from the
                     // config table for that id.
+                    cardData = new CardData();
                     cardData.CardCfgId = ((CardData)p.Values).CardCfgId;
                     int need = Game.C_CfgData.DataCfg_Card[cardData.CardCfgId].Price * Game.C_CfgData.DataCfg_Card[cardData.CardCfgId].Level * 10;
 
