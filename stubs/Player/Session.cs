@@ -87,7 +87,7 @@ namespace Player
         {
             var go = Engine.FindActive(name);
             if (go == null) { output("no active object " + name); return; }
-            foreach (var h in go.GetComponentsInChildren<T>().Where(h => ((Component)(object)h).gameObject == go)) deliver(h);
+            foreach (var h in go.GetComponentsInChildren<T>().Where(h => ((Component)(object)h).gameObject == go && (!(h is Behaviour b) || b.enabled))) deliver(h);
         }
 
         /// <summary>send KEY TEXTKEY TYPE JSON: Values is the JSON read as TYPE (int, ulong, string, a WELRINOR class or List&lt;class&gt;).</summary>
