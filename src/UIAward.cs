@@ -246,15 +246,6 @@ namespace WELRINOR
                 Btn_PassCards.gameObject.SetActive(false);
             });
 
-            // Registers the Btn_PassCards handler a second time with the same body.
-            RigisterButtonObjectEvent("Btn_PassCards", delegate (GameObject p) {
-
-                Game.C_Audio.PlaySound("Btn_Click");
-                AwardNumCon();
-                Btn_Cards.gameObject.SetActive(false);
-                Btn_PassCards.gameObject.SetActive(false);
-            });
-
             RigisterButtonObjectEvent("Btn_GoOn", delegate (GameObject p) {
 
                 Game.C_Audio.PlaySound("Btn_Click");

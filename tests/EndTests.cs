@@ -157,6 +157,16 @@ public class EndTests : Play
         Assert.DoesNotContain("UIAward", Forms);
     }
 
+    [Fact]
+    public void PassingTheCardsCountsOnce()
+    {
+        Start();
+        Run("open UIAward", "send UI AreaAward AreaAwardData {\"Gold\":30,\"Cards\":[101]}", "click Btn_PassCards");
+        Assert.True(Shown("Btn_Gold"));
+        Run("click Btn_Gold");
+        Assert.DoesNotContain("UIAward", Forms);
+    }
+
     [Theory]
     [InlineData(-1, 1, "5", 25)]
     [InlineData(0, 600, "40", 600)]
