@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -8,14 +7,6 @@ using Xunit;
 
 public class EndTests : Play
 {
-    readonly List<KeyValuesUpdate> sent = new List<KeyValuesUpdate>();
-
-    void Listen(params Enum_EvenKey[] keys)
-    {
-        foreach (var key in keys) Game.C_MsgEvent.AddMsgListener(key, sent.Add);
-    }
-
-    static string Val(string name) => Get<Text>(name).text;
     static HeroUnderFireData Player => Game.C_TempData.Battle.List_Player[1].M_HeroUnderFireData;
 
     void Dying(bool adsFinish)
@@ -40,8 +31,8 @@ public class EndTests : Play
         Assert.Equal("20", Player.HPBar.HpText.text);
         Assert.False(Game.C_TempData.Battle.Pause || Game.C_TempData.Battle.GameEnd);
         Assert.DoesNotContain("UIGameEndSelet", Forms);
-        Assert.Contains(sent, m => m.Key == "PaseShow");
-        var even = (EvenData)Assert.Single(sent, m => m.Key == "BattleEven").Values;
+        Assert.Contains(Sent, m => m.Key == "PaseShow");
+        var even = (EvenData)Assert.Single(Sent, m => m.Key == "BattleEven").Values;
         Assert.Equal(((int)Enum_BattleEven.BaseHP, 1), (even._EvenId, even._Carp));
         Run("open UIGameEndSelet");
         Assert.False(Shown("Btn_Ads"));
@@ -76,7 +67,7 @@ public class EndTests : Play
     {
         Dying(adsFinish: true);
         Run("click Btn_Lose");
-        Assert.Contains(sent, m => m.Key == "Lose" && (string)m.Values == "Lose");
+        Assert.Contains(Sent, m => m.Key == "Lose" && (string)m.Values == "Lose");
         Run("click Btn_Return");
         Assert.Equal(new[] { "UILogon" }, Forms);
     }
@@ -144,16 +135,16 @@ public class EndTests : Play
         Start();
         Listen(Enum_EvenKey.MazeEvenCall, Enum_EvenKey.UI, Enum_EvenKey.MazeEven);
         Run("open UIAward", "send UI AreaAward AreaAwardData {\"HP\":10,\"Double_HP\":true,\"Gold\":30,\"Gold_ADS\":3,\"Treasure\":[5],\"Cards\":[101,104],\"CardAddHp\":2}");
-        Assert.Contains(sent, m => m.Key == "MzSkillColsed");
+        Assert.Contains(Sent, m => m.Key == "MzSkillColsed");
         Assert.Equal(("10X2", "30", "1", "Dragon scale"), (Val("HpVal"), Val("GoldVal"), Val("Gold_ADSVal"), Val("TreasureName")));
         Assert.False(Shown("Btn_Gold_R") || Shown("Btn_PetFood"));
         Run("click Btn_Hp", "click Btn_PassGold", "click Btn_Gold_ADS", "click Btn_Cards", "send UI PassCards int 0");
         Assert.Equal(new[] { "3:20", "20:3", "SeletCards:System.Collections.Generic.List`1[System.Int32]", "CardAddHp:2" },
-            sent.Where(m => m.Key is not ("MzSkillColsed" or "AreaAward" or "PassCards")).Select(m => m.Key + ":" + m.Values));
+            Sent.Where(m => m.Key is not ("MzSkillColsed" or "AreaAward" or "PassCards")).Select(m => m.Key + ":" + m.Values));
         Assert.False(Shown("Btn_Hp") || Shown("Btn_PassGold"));
         Run("click Btn_Treasure");
-        Assert.Contains(sent, m => m.Key == "12" && (int)m.Values == 5);
-        Assert.Contains(sent, m => m.Key == "ColsedTrea");
+        Assert.Contains(Sent, m => m.Key == "12" && (int)m.Values == 5);
+        Assert.Contains(Sent, m => m.Key == "ColsedTrea");
         Assert.DoesNotContain("UIAward", Forms);
     }
 
@@ -176,7 +167,7 @@ public class EndTests : Play
         Listen(Enum_EvenKey.MazeEvenCall);
         Run("open UIAward", "send UI AreaAward AreaAwardData {\"HP\":" + hp + ",\"Gold_ADS\":" + goldAds + "}",
             hp != 0 ? "click Btn_Hp" : "click Btn_Gold_ADS");
-        Assert.Equal((key, value), (sent[0].Key, (int)sent[0].Values));
+        Assert.Equal((key, value), (Sent[0].Key, (int)Sent[0].Values));
     }
 
     [Fact]

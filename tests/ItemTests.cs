@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using WELRINOR;
@@ -6,12 +5,10 @@ using Xunit;
 
 public class ItemTests : Play
 {
-    readonly List<KeyValuesUpdate> sent = new List<KeyValuesUpdate>();
-
     T Item<T>(string prefab, params Enum_EvenKey[] listen)
     {
         Start();
-        foreach (var key in listen) Game.C_MsgEvent.AddMsgListener(key, sent.Add);
+        Listen(listen);
         var item = Object.Instantiate(Resources.Load<GameObject>("UIPrefab/" + prefab)).GetComponent<T>();
         Run("");
         return item;
@@ -30,7 +27,7 @@ public class ItemTests : Play
         Assert.Equal(new[] { "2", "Ann", "120", "Level 3", "4", "2" }, new[] { row.Rank.text, row.Name.text, row.Score.text, row.Level.text, row.Treasure.text, row.Cards.text });
         Assert.Equal(("Nation_1", "Hero_1"), (row.Nation.sprite.name, row.HeroId.sprite.name));
         Run("click Fight");
-        Assert.Equal(("Fight", 2), (sent[0].Key, (int)sent[0].Values));
+        Assert.Equal(("Fight", 2), (Sent[0].Key, (int)Sent[0].Values));
     }
 
     [Theory]
@@ -77,10 +74,10 @@ public class ItemTests : Play
         Save("SaveCity", "{}");
         Save("SaveMaze", "{\"MapId\":1}");
         Start();
-        Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.TouchNotile, sent.Add);
+        Listen(Enum_EvenKey.TouchNotile);
         Run("click btn_Return", "enter btn_MazeSkShow");
         Assert.Contains("UITouchNotile", Forms);
-        Assert.Equal(new[] { 163 }, (int[])Assert.Single(sent, m => m.Key == "TouchNotileShow").Values);
+        Assert.Equal(new[] { 163 }, (int[])Assert.Single(Sent, m => m.Key == "TouchNotileShow").Values);
         Run("exit btn_MazeSkShow");
         Assert.DoesNotContain("UITouchNotile", Forms);
     }
@@ -110,7 +107,7 @@ public class ItemTests : Play
         pet.PetMode = mode;
         pet.Carp = carp;
         Run("click PetCard(Clone)");
-        Assert.Equal(key, sent.Count == 0 ? null : sent[0].Key);
+        Assert.Equal(key, Sent.Count == 0 ? null : Sent[0].Key);
     }
 
     [Fact]

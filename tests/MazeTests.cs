@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,8 +6,6 @@ using Xunit;
 
 public class MazeTests : Play
 {
-    readonly List<KeyValuesUpdate> calls = new List<KeyValuesUpdate>();
-
     void EnterMaze(int mapId = 1, int skillCoolDown = 5)
     {
         Save("SaveCity", "{}");
@@ -19,11 +16,9 @@ public class MazeTests : Play
         Save("SaveTrea", "{\"1\":2,\"4\":1}");
         Start();
         Run("click btn_Return");
-        Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.MazeEvenCall, calls.Add);
-        Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.UI, calls.Add);
+        Listen(Enum_EvenKey.MazeEvenCall, Enum_EvenKey.UI);
     }
 
-    static string Val(string name) => Get<Text>(name).text;
     static string[] Cards => Engine.FindActive("Cards").GetComponentsInChildren<CardItem>().Select(c => c.Name.text).ToArray();
 
     [Fact]
@@ -82,14 +77,14 @@ public class MazeTests : Play
         EnterMaze();
         Run("send MazeEven MzSkillColsed int 0", "click btn_MazeSkShow");
         Assert.False(Shown("MzSkReady"));
-        Assert.DoesNotContain(calls, c => c.Key == "97");
+        Assert.DoesNotContain(Sent, c => c.Key == "97");
         Run("send MazeEven MzSkillOpen int 0", "click btn_MazeSkShow");
-        Assert.Contains(calls, c => c.Key == "97" && (int)c.Values == 4);
+        Assert.Contains(Sent, c => c.Key == "97" && (int)c.Values == 4);
         Assert.Equal(0, Game.C_PlayerData.Hero.heroSaveData.m_MzSkill_CoolDown);
         Assert.Equal(1f, Get<Slider>("MzSkCoolDown").value);
-        calls.Clear();
+        Sent.Clear();
         Run("click btn_MazeSkShow");
-        Assert.Empty(calls);
+        Assert.Empty(Sent);
     }
 
     [Fact]
@@ -141,9 +136,9 @@ public class MazeTests : Play
         Run("open UIMaze_CardUp", "send CardUpShow " + show + " CardData {\"CardId\":2,\"CardCfgId\":104,\"Frist\":1}");
         Assert.Equal(button, Val("Btn_OK"));
         Run("click Btn_OK");
-        var sent = Assert.Single(calls, c => c.Key == key);
+        var sent = Assert.Single(Sent, c => c.Key == key);
         Assert.Equal(104, ((CardData)sent.Values).CardCfgId);
-        Assert.Equal(key == "71", calls.Any(c => c.Key == "CardUpFinish"));
+        Assert.Equal(key == "71", Sent.Any(c => c.Key == "CardUpFinish"));
         Assert.DoesNotContain("UIMaze_CardUp", Forms);
     }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using Player;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using WELRINOR;
 using Xunit;
 
@@ -33,6 +34,15 @@ public abstract class Play : IDisposable
     protected static T Get<T>(string name) => Engine.FindActive(name).GetComponent<T>();
     protected static string[] Forms => Game.C_UI.OpenForms.Select(f => f.gameObject.name).ToArray();
     protected static PlaySaveData PlaySave => Game.C_PlayerData.Play.playSaveData;
+    protected static string Val(string name) => Get<Text>(name).text;
+
+    /// <summary>The messages sent under the keys listened to.</summary>
+    protected readonly List<KeyValuesUpdate> Sent = new List<KeyValuesUpdate>();
+
+    protected void Listen(params Enum_EvenKey[] keys)
+    {
+        foreach (var key in keys) Game.C_MsgEvent.AddMsgListener(key, Sent.Add);
+    }
 
     public void Dispose()
     {

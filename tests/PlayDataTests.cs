@@ -1,17 +1,15 @@
-using System.Collections.Generic;
 using WELRINOR;
 using Xunit;
 
 public class PlayDataTests : Play
 {
-    readonly List<KeyValuesUpdate> sent = new List<KeyValuesUpdate>();
     static PlayData P => Game.C_PlayerData.Play;
 
     void Begin(bool autoSeed = true)
     {
         Start();
         Game.C_PlayerData.Hero.heroSaveData.m_AutoIniSeed = autoSeed;
-        foreach (var key in new[] { Enum_EvenKey.Achieve, Enum_EvenKey.SetTalent, Enum_EvenKey.UI }) Game.C_MsgEvent.AddMsgListener(key, sent.Add);
+        Listen(Enum_EvenKey.Achieve, Enum_EvenKey.SetTalent, Enum_EvenKey.UI);
     }
 
     [Fact]
@@ -26,12 +24,12 @@ public class PlayDataTests : Play
         P.TryAchieve(1, 9);
         Assert.Equal(new[] { 1, 2 }, PlaySave.UnLockAchieve);
         Assert.Equal(new[] { 104, 105 }, PlaySave.UnLockCard);
-        Assert.Equal(new object[] { 1, 2 }, sent.ConvertAll(m => m.Values));
+        Assert.Equal(new object[] { 1, 2 }, Sent.ConvertAll(m => m.Values));
         P.FristTeam(999);
         P.FristTeam(3);
         P.FristTeam(3);
         Assert.Equal(1, PlaySave.Apple);
-        Assert.Equal(3, sent.Count);
+        Assert.Equal(3, Sent.Count);
         Start();
         Assert.Equal(new[] { 1, 2 }, PlaySave.UnLockAchieve);
         Assert.Equal(new[] { 3 }, PlaySave.UnLockTeam);
@@ -45,7 +43,7 @@ public class PlayDataTests : Play
         P.TryAchieve(1, 9);
         P.TryAchievePass(200, 4);
         Assert.Empty(PlaySave.UnLockAchieve);
-        Assert.Empty(sent);
+        Assert.Empty(Sent);
     }
 
     [Fact]
@@ -93,17 +91,17 @@ public class PlayDataTests : Play
         PlaySave.HeroGameLevel[2] = 1;
         P.AddHeroGameLevel(1);
         Assert.Equal(new[] { 1, 3 }, PlaySave.UnLockTrea);
-        Assert.Equal(1, (int)Assert.Single(sent).Values);
+        Assert.Equal(1, (int)Assert.Single(Sent).Values);
         PlaySave.HeroGameLevel[1] = 7;
         P.AddHeroGameLevel(1);
         Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 1, 2, 3 }, PlaySave.UnLockTrea);
-        Assert.Equal(2, (int)sent[1].Values);
+        Assert.Equal(2, (int)Sent[1].Values);
         P.AddHeroGameLevel(1);
         Assert.Equal(9, PlaySave.HeroGameLevel[1]);
         Assert.Equal(9, PlaySave.UnLockTrea.Count);
         PlaySave.HeroGameLevel[1] = 14;
         P.AddHeroGameLevel(1);
         Assert.Equal(14, PlaySave.HeroGameLevel[1]);
-        Assert.Equal(2, sent.Count);
+        Assert.Equal(2, Sent.Count);
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -15,13 +14,12 @@ public class ShopTests : Play
     public void HeroShopRefusesUnpaidAndShowsTheFailureForTwoSeconds()
     {
         Start();
-        var shop = new List<KeyValuesUpdate>();
-        Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.HeroShop, shop.Add);
+        Listen(Enum_EvenKey.HeroShop);
         Run("click Btn_ReADS", "click Btn_Buy_1");
-        Assert.Contains(shop, m => m.Key == "BuyHero");
+        Assert.Contains(Sent, m => m.Key == "BuyHero");
         Assert.False(Shown("Mask") || Shown("Filish_1"));
         Assert.True(Shown("Btn_Buy_1/Pire"));
-        Assert.Equal("Purchase failed", Get<Text>("TextShow(Clone)").text);
+        Assert.Equal("Purchase failed", Val("TextShow(Clone)"));
         Assert.Empty(PlaySave.HeroShop);
         Run("wait 2.1");
         Assert.False(Shown("TextShow(Clone)"));
@@ -39,7 +37,7 @@ public class ShopTests : Play
         Assert.Contains(Tools.idToSave(1).ToString(), Read("SavePlay"));
         Assert.True(Shown("Filish_1") && Shown("Btn_Buy_0/Pire"));
         Assert.False(Shown("Filish_0") || Shown("Btn_Buy_1/Pire") || Get<Image>("Btn_Buy_1").enabled);
-        Assert.Equal("Purchase complete", Get<Text>("TextShow(Clone)").text);
+        Assert.Equal("Purchase complete", Val("TextShow(Clone)"));
     }
 
     [Fact]
@@ -50,11 +48,11 @@ public class ShopTests : Play
         PlaySave.UnLockCard.Add(105);
         Run("click Btn_CardRank");
         Assert.Equal(new[] { "Lance", "Meteor" }, Rows);
-        Assert.Equal("149", Get<Text>("GoldVal").text);
+        Assert.Equal("149", Val("GoldVal"));
         Run("click CardItem(Clone)", "click Btn_OK");
         Assert.DoesNotContain("UIMaze_CardUp", Forms);
         Assert.Equal(new[] { "Meteor" }, Rows);
-        Assert.Equal("119", Get<Text>("GoldVal").text);
+        Assert.Equal("119", Val("GoldVal"));
         Assert.Contains("\"Gold_R\": 119", Read("SavePlay"));
         Assert.Equal(new[] { 104 }, PlaySave.UnLockRankCard);
         Run("click CardItem(Clone)");

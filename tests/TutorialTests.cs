@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using WELRINOR;
@@ -6,15 +5,11 @@ using Xunit;
 
 public class TutorialTests : Play
 {
-    readonly List<KeyValuesUpdate> ui = new List<KeyValuesUpdate>();
-
-    void Listen() => Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.UI, ui.Add);
-
     [Fact]
     public void SlidesStepToTheLastThenCloseAndFadeInTheHints()
     {
         Start();
-        Listen();
+        Listen(Enum_EvenKey.UI);
         Run("open UINewPlayerAnim", "click Btn_BG");
         Assert.True(Shown("Slide_2") && Shown("Caption_2"));
         Assert.False(Shown("Caption_1"));
@@ -22,7 +17,7 @@ public class TutorialTests : Play
         Assert.Contains("UINewPlayerAnim", Forms);
         Run("click Btn_BG");
         Assert.DoesNotContain("UINewPlayerAnim", Forms);
-        Assert.Contains(ui, m => m.Key == "newPlayerAnim");
+        Assert.Contains(Sent, m => m.Key == "newPlayerAnim");
         Assert.Equal(1f, Get<Image>("Anim_1").color.a);
     }
 
@@ -30,10 +25,10 @@ public class TutorialTests : Play
     public void SkipClosesAtOnce()
     {
         Start();
-        Listen();
+        Listen(Enum_EvenKey.UI);
         Run("open UINewPlayerAnim", "click btn_Closed");
         Assert.DoesNotContain("UINewPlayerAnim", Forms);
-        Assert.Empty(ui);
+        Assert.Empty(Sent);
     }
 
     [Fact]
@@ -58,20 +53,20 @@ public class TutorialTests : Play
     public void SeedIsSentWithoutDashesAndAnEmptyFieldSendsNothing(string typed, string key, ulong seed)
     {
         Start();
-        Listen();
+        Listen(Enum_EvenKey.UI);
         Run("open UIInputPop", "type Input " + typed, "click Btn_OK");
         Assert.DoesNotContain("UIInputPop", Forms);
-        Assert.Equal(key, ui.Count == 0 ? null : ui[0].Key);
-        if (key != null) Assert.Equal(seed, ui[0].Values);
+        Assert.Equal(key, Sent.Count == 0 ? null : Sent[0].Key);
+        if (key != null) Assert.Equal(seed, Sent[0].Values);
     }
 
     [Fact]
     public void CancelClearsTheSeed()
     {
         Start();
-        Listen();
+        Listen(Enum_EvenKey.UI);
         Run("open UIInputPop", "click Btn_Rerturn");
         Assert.DoesNotContain("UIInputPop", Forms);
-        Assert.Equal("ClearSeed", Assert.Single(ui).Key);
+        Assert.Equal("ClearSeed", Assert.Single(Sent).Key);
     }
 }
