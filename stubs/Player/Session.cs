@@ -69,7 +69,7 @@ namespace Player
         {
             var go = Engine.FindActive(name);
             var button = go?.GetComponent<Button>();
-            var handlers = go?.GetComponentsInChildren<IPointerClickHandler>().Where(h => ((Component)h).gameObject == go).ToList();
+            var handlers = go == null ? null : Handlers<IPointerClickHandler>(go);
             if (go == null || (button == null && handlers.Count == 0)) { output("no active button " + name); return; }
             button?.onClick.Invoke();
             handlers.ForEach(h => h.OnPointerClick(new PointerEventData()));
@@ -87,8 +87,12 @@ namespace Player
         {
             var go = Engine.FindActive(name);
             if (go == null) { output("no active object " + name); return; }
-            foreach (var h in go.GetComponentsInChildren<T>().Where(h => ((Component)(object)h).gameObject == go && (!(h is Behaviour b) || b.enabled))) deliver(h);
+            Handlers<T>(go).ForEach(deliver);
         }
+
+        /// <summary>The handlers on the object itself that get events: as in the engine, not those of disabled components.</summary>
+        static List<T> Handlers<T>(GameObject go) =>
+            go.GetComponentsInChildren<T>().Where(h => ((Component)(object)h).gameObject == go && (!(h is Behaviour b) || b.enabled)).ToList();
 
         /// <summary>send KEY TEXTKEY TYPE JSON: Values is the JSON read as TYPE (int, ulong, string, a WELRINOR class or List&lt;class&gt;).</summary>
         void Send(string arg)
