@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
 
 namespace WELRINOR
 {
@@ -19,13 +21,24 @@ namespace WELRINOR
         }
 
         /// <summary>
-        /// Calls every listener of the key, in the order they were added; a listener added or removed
-        /// meanwhile takes effect from the next message.
+        /// Calls every listener of the key, in the order they were added, but for those of a form or item
+        /// since destroyed; a listener added or removed meanwhile takes effect from the next message.
         /// </summary>
         public void SendMessage(Enum_EvenKey key, KeyValuesUpdate kv)
         {
             if (!listeners.ContainsKey(key)) return;
-            foreach (Action<KeyValuesUpdate> handle in listeners[key].ToArray()) handle(kv);
+            foreach (Action<KeyValuesUpdate> handle in listeners[key].ToArray())
+            {
+                if (!Destroyed(handle.Target)) handle(kv);
+            }
+        }
+
+        /// <summary>True when the listener belongs to an engine object that is destroyed: the object itself, or the one whose lambda captured it.</summary>
+        static bool Destroyed(object target)
+        {
+            if (target is UnityEngine.Object owner) return owner == null;
+            if (target == null || !target.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false)) return false;
+            return target.GetType().GetFields().Any(f => (f.Name == "<>4__this" || f.FieldType.IsDefined(typeof(CompilerGeneratedAttribute), false)) && Destroyed(f.GetValue(target)));
         }
     }
 }

@@ -12,12 +12,12 @@ namespace WELRINOR
         }
 
         /// <summary>
-        /// Closes every open form, then lets the scene's manager load and enter it. Main and City have no
+        /// Destroys every form, then lets the scene's manager load and enter it. Main and City have no
         /// manager in this code, so they load empty.
         /// </summary>
         public void LoadScene(int sceneId)
         {
-            Game.C_UI.CloseAllUIForms();
+            Game.C_UI.DestroyAllUIForms();
             SceneId = sceneId;
             Debug.Log("LoadScene " + (SceneEnum)sceneId);
             dynamic mgr = sceneId switch

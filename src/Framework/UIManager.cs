@@ -60,9 +60,15 @@ namespace WELRINOR
             }
         }
 
-        public void CloseAllUIForms()
+        /// <summary>
+        /// On a scene load: hides the open forms, then destroys every form and forgets it, as the engine
+        /// destroys the objects of the scene left, so a form shown again is built afresh from its view.
+        /// </summary>
+        public void DestroyAllUIForms()
         {
             foreach (string name in currentForms.Keys.Concat(stackForms.Select(f => f.gameObject.name)).ToList()) CloseUIForms(name);
+            foreach (BaseUIForm form in allForms.Values) Object.Destroy(form.gameObject);
+            allForms.Clear();
         }
     }
 }
