@@ -13,11 +13,12 @@ namespace WELRINOR
 
         public GameObject Parent;
 
+        System.Action<KeyValuesUpdate> listener;
+
         private void Awake()
         {
-            // The listener is added in Awake and never removed here, so it stays registered after
-            // this card is destroyed.
-            Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.UICard, p =>
+            // The listener is added in Awake and removed when this card is destroyed.
+            Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.UICard, listener = p =>
             {
                 // 若激活了一只宠物，关闭对应的宠物卡片
                 if (p.Key == "UesPet" && PetMode == 1)
@@ -37,6 +38,11 @@ namespace WELRINOR
                     }
                 }
             });
+        }
+
+        private void OnDestroy()
+        {
+            Game.C_MsgEvent.RemoveMsgListener(Enum_EvenKey.UICard, listener);
         }
 
         void Start()

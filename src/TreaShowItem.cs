@@ -16,9 +16,14 @@ namespace WELRINOR
 
         void Awake()
         {
-            // Listener is added in Awake and removed only on TreaClose or a destroying animation,
-            // so an icon destroyed any other way stays registered.
+            // Listener is added in Awake and removed on TreaClose, a destroying animation, or when
+            // the icon is destroyed any other way.
             Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.TreaShow, msg);
+        }
+
+        private void OnDestroy()
+        {
+            Game.C_MsgEvent.RemoveMsgListener(Enum_EvenKey.TreaShow, msg);
         }
 
         private void msg(KeyValuesUpdate p)

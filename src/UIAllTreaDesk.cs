@@ -58,10 +58,10 @@ namespace WELRINOR
             for (int i = 0; i < CardPanel.transform.childCount; i++) {
                 Destroy(CardPanel.transform.GetChild(i).gameObject);
             }
-            // Grows the scroll area by 280 for each row of five beyond the first. For example, 12
-            // ids give 12/5-1 = 1, so offsetMin.y is -280. Fewer than 10 ids give 0, and Max keeps
-            // it from going positive.
-            int num = Mathf.Max(Game.C_CfgData.DataCfg_Setting[showCardSetId].ValArray.Length / 5 -1, 0);
+            // Grows the scroll area by 280 for each row of five beyond the first, a partial row
+            // counting as a row. For example, 12 ids give (12+4)/5-1 = 2, so offsetMin.y is -560.
+            // Up to 5 ids give 0, and Max keeps it from going positive.
+            int num = Mathf.Max((Game.C_CfgData.DataCfg_Setting[showCardSetId].ValArray.Length + 4) / 5 -1, 0);
             ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, num*-280);
             foreach (int i in Game.C_CfgData.DataCfg_Setting[showCardSetId].ValArray) {
                 Transform go = Instantiate(CardPrefab);

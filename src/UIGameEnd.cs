@@ -277,10 +277,12 @@ namespace WELRINOR
             // The level-up card comes from setting 10000+hero id, indexed by level. A level of -1
             // uses the first entry.
             cardid = Game.C_CfgData.DataCfg_Setting[10000 + expData.id].ValArray[Mathf.Max(num, 0)];
-            // At the last threshold the bar is hidden, since there is no next level to fill.
+            // At the last threshold the bar is hidden, since there is no next level to fill, and the
+            // experience left is dropped, so the animation ends without another level-up card.
             if (num >= expLevel.Length - 1)
             {
                 expPlane.gameObject.SetActive(false);
+                expData.AddExp = 0;
             }
             else
             {

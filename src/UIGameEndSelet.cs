@@ -44,7 +44,7 @@ namespace WELRINOR
             });
 
 
-            Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.Ads, P =>
+            Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.Ads, adsListener = P =>
             {
                 if (P.Key == "AdsFinish")
                 {
@@ -56,6 +56,13 @@ namespace WELRINOR
                 }
             });
 
+        }
+
+        System.Action<KeyValuesUpdate> adsListener;
+
+        private void OnDestroy()
+        {
+            Game.C_MsgEvent.RemoveMsgListener(Enum_EvenKey.Ads, adsListener);
         }
 
         private void OnEnable()

@@ -22,13 +22,10 @@ namespace WELRINOR
             RigisterButtonObjectEvent("Btn_OK", P =>
             {
                 Game.C_Audio.PlaySound("Btn_Click");
-                // An empty field closes without changing the seed.
-                if (InpuText.text != "")
+                // An empty field, or one that is not a number, closes without changing the seed.
+                // Dashes are stripped so a seed typed in dash-separated groups parses as one number.
+                if (InpuText.text != "" && ulong.TryParse(InpuText.text.Replace("-",""), out ulong val))
                 {
-                    // Dashes are stripped so a seed typed in dash-separated groups parses as one
-                    // number. Any other non-digit, or a value above ulong's maximum, makes Parse
-                    // throw.
-                    ulong val = ulong.Parse(InpuText.text.Replace("-",""));
 
                     Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("SetSeed", val));
                 }

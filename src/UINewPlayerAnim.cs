@@ -32,9 +32,12 @@ namespace WELRINOR
                 TextList[n].gameObject.SetActive(false);
                 n++;
                 // After the last slide the form closes and sends "newPlayerAnim", once per pass
-                // through the slides.
+                // through the slides; the next opening starts again from the first slide.
                 if (n >= ImageList.Length)
                 {
+                    n = 0;
+                    for (int i = 1; i < ImageList.Length; i++) ImageList[i].gameObject.SetActive(false);
+                    TextList[0].gameObject.SetActive(true);
                     Game.C_UI.CloseUIForms("UINewPlayerAnim");
                     Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("newPlayerAnim", 0));
                 }

@@ -111,6 +111,17 @@ public class EndTests : Play
     }
 
     [Fact]
+    public void TheLastLevelUpCardShowsOnce()
+    {
+        Start();
+        Run("open UIGameEnd", "send UI GameEndLose List<ScoreData> []", "send UI HeroExp ExpData {\"id\":1,\"OldExp\":400,\"AddExp\":300}", "click Btn_GoOn", "wait 2");
+        Assert.True(Shown("AwardPlane"));
+        Run("click Btn_Get", "wait 2");
+        Assert.False(Shown("AwardPlane"));
+        Assert.True(Shown("Btn_Return"));
+    }
+
+    [Fact]
     public void LogShowOpensTheLastRecord()
     {
         Save("SaveLogs", "[{\"Logs\":[\"old\"]},{\"Dic_CardsNewDeskData\":{\"1\":{\"CardCfgId\":105},\"2\":{\"CardCfgId\":105},\"3\":{\"CardCfgId\":106}}," +

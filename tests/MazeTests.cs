@@ -143,6 +143,16 @@ public class MazeTests : Play
     }
 
     [Fact]
+    public void PreviewsLeaveTheDeckCardAsItIs()
+    {
+        EnterMaze();
+        Run("open UIMaze_CardUp", "send CardUpShow CardUpShow CardData {\"CardId\":2}", "send CardUpShow CardRankShopShow CardData {\"CardCfgId\":106}",
+            "send CardUpShow CardUpShow CardData {\"CardId\":2}", "send CardUpShow CardFristShow CardData {\"CardId\":2,\"CardCfgId\":104,\"Frist\":1}");
+        var card = Game.C_PlayerData.Desk.Dic_CardsDeskData[2];
+        Assert.Equal((104, 0), (card.CardCfgId, card.Frist));
+    }
+
+    [Fact]
     public void ViewOnlyPreviewHidesOkAndUnknownCardsThrow()
     {
         EnterMaze();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using WELRINOR;
@@ -19,6 +20,11 @@ public class TutorialTests : Play
         Assert.DoesNotContain("UINewPlayerAnim", Forms);
         Assert.Contains(Sent, m => m.Key == "newPlayerAnim");
         Assert.Equal(1f, Get<Image>("Anim_1").color.a);
+        Run("open UINewPlayerAnim");
+        Assert.True(Shown("Caption_1") && !Shown("Slide_3"));
+        Run("click Btn_BG", "click Btn_BG", "click Btn_BG");
+        Assert.DoesNotContain("UINewPlayerAnim", Forms);
+        Assert.Equal(2, Sent.Count(m => m.Key == "newPlayerAnim"));
     }
 
     [Fact]
@@ -50,7 +56,8 @@ public class TutorialTests : Play
     [Theory]
     [InlineData("1234-5678", "SetSeed", 12345678UL)]
     [InlineData("", null, 0UL)]
-    public void SeedIsSentWithoutDashesAndAnEmptyFieldSendsNothing(string typed, string key, ulong seed)
+    [InlineData("12a4", null, 0UL)]
+    public void SeedIsSentWithoutDashesAndAnEmptyOrWrongFieldSendsNothing(string typed, string key, ulong seed)
     {
         Start();
         Listen(Enum_EvenKey.UI);
