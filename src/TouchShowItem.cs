@@ -30,7 +30,7 @@ namespace WELRINOR
         void OnDestroy()
         {
             //游戏物体如果销毁的时候，TIP界面还打开的话先关闭
-            if (open && !Game.C_TempData.Battle.GameEnd && Game.C_Scene.SceneId == 4)
+            if (open && !Game.C_TempData.Battle.GameEnd && Game.C_Scene.SceneId == (int)SceneEnum.Battle)
             {
                 Game.C_UI.CloseUIForms("UITouchNotile");
             }

@@ -256,7 +256,7 @@ namespace WELRINOR
                 Game.C_PlayerData.Trea.SaveTreaDeskData();
                 Game.C_PlayerData.Play.SavePlayData();
 
-                Game.C_Scene.LoadScene(3);
+                Game.C_Scene.LoadScene(SceneEnum.Maze);
             });
 
 

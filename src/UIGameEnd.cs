@@ -61,13 +61,13 @@ namespace WELRINOR
             RigisterButtonObjectEvent("Btn_Return", P =>
             {
                 Game.C_Audio.PlaySound("Btn_Click");
-                // Returns to scene 2 after an area-ranked ending and to scene 1 otherwise.
+                // Returns to the main scene after an area-ranked ending and to the log-on scene otherwise.
                 if(AreaRank)
                 {
-                    Game.C_Scene.LoadScene(2);
+                    Game.C_Scene.LoadScene(SceneEnum.Main);
                 }
                 else
-                Game.C_Scene.LoadScene(1);
+                Game.C_Scene.LoadScene(SceneEnum.Logon);
             });
 
             RigisterButtonObjectEvent("Btn_LogShow", P =>

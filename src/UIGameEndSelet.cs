@@ -27,7 +27,7 @@ namespace WELRINOR
             RigisterButtonObjectEvent("Btn_Return", P =>
             {
                 Game.C_Audio.PlaySound("Btn_Back");
-                Game.C_Scene.LoadScene(1);
+                Game.C_Scene.LoadScene(SceneEnum.Logon);
             });
             RigisterButtonObjectEvent("Btn_Ads", P =>
             {

@@ -49,7 +49,7 @@ namespace WELRINOR
             RigisterButtonObjectEvent("btn_Return", p =>
             {
                 Game.C_Audio.PlaySound("Btn_Back");
-                    Game.C_Scene.LoadScene(1);
+                    Game.C_Scene.LoadScene(SceneEnum.Logon);
             });
             //名字按钮
             RigisterButtonObjectEvent("btn_Name", p =>
@@ -66,9 +66,9 @@ namespace WELRINOR
             //天赋
             RigisterButtonObjectEvent("btn_MazeTalent", p =>
             {
-                // The talent screen opens only in scene 3, the same scene in which TalentUpData
+                // The talent screen opens only in the maze scene, the same scene in which TalentUpData
                 // shows its ready marker.
-                if (Game.C_Scene.SceneId != 3) return;
+                if (Game.C_Scene.SceneId != (int)SceneEnum.Maze) return;
                 Game.C_Audio.PlaySound("Btn_Click");
                 Game.C_UI.ShowUIForms("UIMaze_Talent");
             });
@@ -77,11 +77,11 @@ namespace WELRINOR
             {
                 if (!MzSkilOpen) return;
                 // The skill is usable only when its counter has reached the hero's configured
-                // cooldown, the skill is open, and scene 3 is active. MzSkUPData shows the ready
+                // cooldown, the skill is open, and the maze scene is active. MzSkUPData shows the ready
                 // marker under the same rule.
                 if (Game.C_PlayerData.Hero.heroSaveData.m_MzSkill_CoolDown < Game.C_CfgData.DataCfg_Hero[Game.C_PlayerData.Hero.heroSaveData.m_HeroId].MzSkillCoolDown) return;
 
-                if (Game.C_Scene.SceneId != 3) return;
+                if (Game.C_Scene.SceneId != (int)SceneEnum.Maze) return;
                 Game.C_Audio.PlaySound("Btn_Click");
                 int skId = Game.C_PlayerData.Hero.heroSaveData.m_MzSkill_Id;
                 switch (skId)
@@ -398,10 +398,10 @@ namespace WELRINOR
         void GoldUpData()
         {
 
-            // On map 4 of scene 3 the counter shows the returned-card gold Gold_R with the Att[4]
+            // On map 4 of the maze scene the counter shows the returned-card gold Gold_R with the Att[4]
             // icon; everywhere else it shows hero gold with Att[5]. Att must therefore hold at
             // least 6 sprites: 0 to 3 for attributes, 4 and 5 for gold.
-            if (Game.C_Scene.SceneId == 3 && Game.C_PlayerData.Maze.mazeMapData.MapId == 4)
+            if (Game.C_Scene.SceneId == (int)SceneEnum.Maze && Game.C_PlayerData.Maze.mazeMapData.MapId == 4)
             {
                     //返回金币
                     Gold.sprite = Att[4];
@@ -457,7 +457,7 @@ namespace WELRINOR
             int CoolVal = Game.C_PlayerData.Hero.heroSaveData.m_MzSkill_CoolDown;
             // When ready, the touch tooltip on the button is switched off so a tap reaches the
             // button. Otherwise the tooltip stays on.
-            if (CoolVal >= CoolTime && Game.C_Scene.SceneId == 3 && MzSkilOpen)
+            if (CoolVal >= CoolTime && Game.C_Scene.SceneId == (int)SceneEnum.Maze && MzSkilOpen)
             {
                 MzSkReady.gameObject.SetActive(true);
                 Btn_MzSk.GetComponent<TouchShowItem>().enabled = false;
@@ -479,7 +479,7 @@ namespace WELRINOR
         {
             // The marker appears only while unspent talent points exist and the maze scene is
             // active.
-            if (Game.C_PlayerData.Hero.heroSaveData.m_HeroTalent_Point > 0 && Game.C_Scene.SceneId == 3)
+            if (Game.C_PlayerData.Hero.heroSaveData.m_HeroTalent_Point > 0 && Game.C_Scene.SceneId == (int)SceneEnum.Maze)
             {
                 MzTalentReady.gameObject.SetActive(true);
             }

@@ -73,17 +73,17 @@ public class EndTests : Play
     }
 
     [Theory]
-    [InlineData("GameEndWin", "Victory", "Back to the area", 2)]
-    [InlineData("GameEndLoseIntoArea", "Defeat", "Back to the area", 2)]
-    [InlineData("GameEndWinUesSeed", "Victory", "Back to menu", 1)]
-    [InlineData("GameEndLose", "Defeat", "Back to menu", 1)]
-    public void EndTitleAndReturnFollowTheKind(string key, string title, string back, int scene)
+    [InlineData("GameEndWin", "Victory", "Back to the area", SceneEnum.Main)]
+    [InlineData("GameEndLoseIntoArea", "Defeat", "Back to the area", SceneEnum.Main)]
+    [InlineData("GameEndWinUesSeed", "Victory", "Back to menu", SceneEnum.Logon)]
+    [InlineData("GameEndLose", "Defeat", "Back to menu", SceneEnum.Logon)]
+    public void EndTitleAndReturnFollowTheKind(string key, string title, string back, SceneEnum scene)
     {
         Start();
         Run("open UIGameEnd", "send UI " + key + " List<ScoreData> []");
         Assert.Equal((title, back), (Val("EndTile"), Val("Btn_Return")));
         Run("click Btn_Return");
-        Assert.Equal(scene, Game.C_Scene.SceneId);
+        Assert.Equal((int)scene, Game.C_Scene.SceneId);
     }
 
     [Fact]
@@ -187,6 +187,6 @@ public class EndTests : Play
         Start();
         Run("open UIAward", "click Btn_GoOn");
         Assert.True(new[] { "SaveMaze", "SaveDesk", "SaveHero", "SaveTrea", "SavePlay" }.All(Saved));
-        Assert.Equal(3, Game.C_Scene.SceneId);
+        Assert.Equal((int)SceneEnum.Maze, Game.C_Scene.SceneId);
     }
 }

@@ -88,7 +88,7 @@ public class ItemTests : Play
     public void DestroyingAnOpenTipClosesItInARunningBattle(bool gameEnd, bool stays)
     {
         Start();
-        Game.C_Scene.LoadScene(4);
+        Game.C_Scene.LoadScene(SceneEnum.Battle);
         Game.C_TempData.Battle.GameEnd = gameEnd;
         var tip = new GameObject("Tip").AddComponent<TouchShowItem>();
         Run("enter Tip");

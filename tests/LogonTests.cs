@@ -65,20 +65,20 @@ public class LogonTests : Play
         Save("SaveCity", "{}");
         Start();
         Run("click btn_Return");
-        Assert.Equal(5, Game.C_Scene.SceneId);
+        Assert.Equal((int)SceneEnum.City, Game.C_Scene.SceneId);
         Assert.Empty(Forms);
 
         Save("SaveMaze", "{\"MapId\":1,\"NowIntoTeam\":0}");
         Start();
         Run("click btn_Return");
-        Assert.Equal(3, Game.C_Scene.SceneId);
+        Assert.Equal((int)SceneEnum.Maze, Game.C_Scene.SceneId);
         Assert.Equal(1, Game.C_PlayerData.Maze.mazeMapData.MapId);
         Assert.Contains("UIMaze_UI", Forms);
 
         Save("SaveMaze", "{\"MapId\":1,\"NowIntoTeam\":2}");
         Start();
         Run("click btn_Return");
-        Assert.Equal(2, Game.C_Scene.SceneId);
+        Assert.Equal((int)SceneEnum.Main, Game.C_Scene.SceneId);
     }
 
     [Fact]

@@ -101,7 +101,7 @@ public class MazeTests : Play
     {
         EnterMaze();
         Run("click btn_Return");
-        Assert.Equal(1, Game.C_Scene.SceneId);
+        Assert.Equal((int)SceneEnum.Logon, Game.C_Scene.SceneId);
         Assert.Equal(new[] { "UILogon" }, Forms);
     }
 

@@ -12,7 +12,7 @@ public class StartTests : Play
     {
         Start();
         Assert.Equal(new[] { "UILogon" }, Forms);
-        Assert.Equal(1, Game.C_Scene.SceneId);
+        Assert.Equal((int)SceneEnum.Logon, Game.C_Scene.SceneId);
         Assert.Equal("Continue", Engine.FindActive("UILogon").transform.Find("btn_Return").GetComponent<Text>().text);
         var save = JObject.Parse(Read("SavePlay"));
         Assert.Equal(10, save["HeroExp"].Count());
