@@ -73,13 +73,12 @@ namespace WELRINOR
             ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, scrollH);
             foreach (var C in Game.C_PlayerData.Desk.Dic_CardsDeskData)
             {
-                var D = C.Value;
                 var cardItem = Instantiate(CardPrefab);
                 cardItem.SetParent(Panel);
                 cardItem.transform.localScale = Vector3.one;
                 // TouchCardShow is added at runtime, so the prefab doesn't need to carry it.
                 cardItem.gameObject.AddComponent<TouchCardShow>().smallcard = cardItem.GetComponent<CardItem>().SmallCard;
-                cardItem.GetComponent<CardItem>().C_ShowCardItem(D);
+                cardItem.GetComponent<CardItem>().C_ShowCardItem(C.Value);
             }
         }
         private void ShowTreaDesk()

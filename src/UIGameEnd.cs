@@ -177,7 +177,7 @@ namespace WELRINOR
                 else
                 {
                     Exp.text = (expAnimVal - expAnimLast).ToString() + "/" + (expAnimMax - expAnimLast).ToString();
-                    ExpSlider.value = (float)(expAnimVal - expAnimLast) / (float)(expAnimMax - expAnimLast);
+                    ExpSlider.value = (float)(expAnimVal - expAnimLast) / (expAnimMax - expAnimLast);
                 }
             }
             else
@@ -245,7 +245,7 @@ namespace WELRINOR
                     }
                     // Row value is its flat points plus its percent of the total sum. For example,
                     // 20 points plus 5% of 200 gives 30.
-                    Score.Find("Num").GetComponent<Text>().text = ((int)(scorelevel * ScoreCfg.ValArray[2] + (int)(sum * scorelevel * ScoreCfg.ValArray[3] / 100f))).ToString();
+                    Score.Find("Num").GetComponent<Text>().text = (scorelevel * ScoreCfg.ValArray[2] + (int)(sum * scorelevel * ScoreCfg.ValArray[3] / 100f)).ToString();
                 }
 
             }
@@ -259,15 +259,13 @@ namespace WELRINOR
         {
             // Setting 10000 holds the cumulative experience thresholds, which must be ascending.
             var expLevel = Game.C_CfgData.DataCfg_Setting[10000].ValArray;
-            int val = exp;
-
             int num = -1;
 
             // num ends as the highest threshold index reached, or -1 when below the first
             // threshold. For example, with {100,250}, 180 gives num 0 and shows 80/150.
             for (int i = 0; i < expLevel.Length; i++)
             {
-                if (val >= expLevel[i])
+                if (exp >= expLevel[i])
                 {
                     num = i;
 
@@ -291,18 +289,18 @@ namespace WELRINOR
                 if (num == -1)
                 {
                     maxExp = expLevel[num + 1];
-                    nowExp = val;
+                    nowExp = exp;
                     expAnimLast = 0;
                 }
                 else
                 {
                     maxExp = expLevel[num + 1] - expLevel[num];
-                    nowExp = val - expLevel[num];
+                    nowExp = exp - expLevel[num];
                     expAnimLast = expLevel[num];
                 }
                 Exp.text = nowExp.ToString() + "/" + maxExp.ToString();
                 ExpSlider.value = (float)nowExp / maxExp;
-                expAnimVal = val;
+                expAnimVal = exp;
                 // expAnimMax and expAnimLast are absolute experience values bounding the current
                 // level, and Update uses them.
                 expAnimMax = expLevel[num + 1];

@@ -89,7 +89,7 @@ namespace WELRINOR
         }
         void ShowText(int id)
         {
-            Transform text = Instantiate(TextPrefab) as Transform;
+            Transform text = Instantiate(TextPrefab);
             // The scale is reset after parenting, because reparenting can change the instance's
             // local scale.
             text.SetParent(transform);

@@ -111,13 +111,13 @@ namespace WELRINOR
                     // Looks the card up in the deck by CardId, so confirm sends the deck's own
                     // CardData. An id missing from Dic_CardsDeskData throws here.
                     cardData = Game.C_PlayerData.Desk.Dic_CardsDeskData[((CardData)p.Values).CardId];
-                    Transform card = Instantiate(CardPrefab) as Transform;
+                    Transform card = Instantiate(CardPrefab);
                     card.SetParent(CardPanel);
                     // Every preview card is shown at double scale inside CardPanel.
                     card.transform.localScale = new Vector3(2, 2, 2);
                     card.GetComponent<CardItem>().C_ShowCardItem(cardData, false, false, false, false);
 
-                    Transform card1 = Instantiate(CardPrefab) as Transform;
+                    Transform card1 = Instantiate(CardPrefab);
                     
                     card1.SetParent(CardPanel);
                     card1.transform.localScale = new Vector3(2, 2, 2);
@@ -144,7 +144,7 @@ namespace WELRINOR
                     mode = 2;
                     Game.C_Localization.BulitText(Btn_OK_Text, 308);
                     cardData = Game.C_PlayerData.Desk.Dic_CardsDeskData[((CardData)p.Values).CardId];
-                    Transform card = Instantiate(CardPrefab) as Transform;
+                    Transform card = Instantiate(CardPrefab);
                     card.SetParent(CardPanel);
                     card.transform.localScale = new Vector3(2, 2, 2);
                     card.GetComponent<CardItem>().C_ShowCardItem(cardData, false, false, false, false);
@@ -159,14 +159,14 @@ namespace WELRINOR
                     // A CardId of 0 means a treasure, shown from CardCfgId with TreaPrefab.
                     if (cardData.CardId == 0)
                     {
-                        Transform go = Instantiate(TreaPrefab) as Transform;
+                        Transform go = Instantiate(TreaPrefab);
                         go.GetComponent<CardItem>().C_ShowTreaItem(cardData.CardCfgId);
                         go.transform.SetParent(CardPanel);
                         go.transform.localScale = new Vector3(2, 2, 2);
                     }
                     else if (cardData.CardId < 0)
                     {
-                        Transform card = Instantiate(CardPrefab) as Transform;
+                        Transform card = Instantiate(CardPrefab);
                         // A negative CardId packs a pet as level * 10000 + index, e.g. -20015
                         // gives index 15 and level 2.
                         index = -cardData.CardId % 10000;
@@ -178,7 +178,7 @@ namespace WELRINOR
                     else
                     {
                         
-                        Transform card = Instantiate(CardPrefab) as Transform;
+                        Transform card = Instantiate(CardPrefab);
                         card.GetComponent<CardItem>().C_ShowCardItem(cardData, false, false, false, true);
                         card.GetComponent<CardItem>().ShowTip();
 
@@ -192,13 +192,13 @@ namespace WELRINOR
                     mode = 3;
                     Game.C_Localization.BulitText(Btn_OK_Text, 318);
                     cardData = Game.C_PlayerData.Desk.Dic_CardsDeskData[((CardData)p.Values).CardId];
-                    Transform card = Instantiate(CardPrefab) as Transform;
+                    Transform card = Instantiate(CardPrefab);
                     card.SetParent(CardPanel);
                     card.transform.localScale = new Vector3(2, 2, 2);
                     card.GetComponent<CardItem>().C_ShowCardItem(cardData, false, false, false, false);
 
 
-                    Transform card1 = Instantiate(CardPrefab) as Transform;
+                    Transform card1 = Instantiate(CardPrefab);
                     card1.SetParent(CardPanel);
                     card1.transform.localScale = new Vector3(2, 2, 2);
                     CardData data;
@@ -216,7 +216,7 @@ namespace WELRINOR
                     mode = 4;
                     Game.C_Localization.BulitText(Btn_OK_Text, 317);
                     cardData = Game.C_PlayerData.Desk.Dic_CardsDeskData[((CardData)p.Values).CardId];
-                    Transform card = Instantiate(CardPrefab) as Transform;
+                    Transform card = Instantiate(CardPrefab);
                     card.SetParent(CardPanel);
                     card.transform.localScale = new Vector3(2, 2, 2);
                     card.GetComponent<CardItem>().C_ShowCardItem(cardData, false, false, false, false);
@@ -240,13 +240,13 @@ namespace WELRINOR
                     {
                         TipShow.gameObject.SetActive(true);
                     }
-                    Transform card = Instantiate(CardPrefab) as Transform;
+                    Transform card = Instantiate(CardPrefab);
                     card.SetParent(CardPanel);
                     card.transform.localScale = new Vector3(2, 2, 2);
                     card.GetComponent<CardItem>().C_ShowCardItem(desk, false, false, false, false);
 
 
-                    Transform card1 = Instantiate(CardPrefab) as Transform;
+                    Transform card1 = Instantiate(CardPrefab);
                     card1.SetParent(CardPanel);
                     card1.transform.localScale = new Vector3(2, 2, 2);
                     
@@ -280,7 +280,7 @@ namespace WELRINOR
                     {
                         Btn_OK.gameObject.SetActive(false);
                     }
-                    Transform card = Instantiate(CardPrefab) as Transform;
+                    Transform card = Instantiate(CardPrefab);
                     card.SetParent(CardPanel);
                     card.transform.localScale = new Vector3(2, 2, 2);
                     card.GetComponent<CardItem>().C_ShowCardItem(cardData, false, false, false, false);

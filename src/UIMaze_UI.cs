@@ -335,9 +335,7 @@ namespace WELRINOR
             {
                 return;
             }
-            float dt = Time.deltaTime;
-
-            showtime -= dt;
+            showtime -= Time.deltaTime;
             if (showtime > 0)
             {
                 return;

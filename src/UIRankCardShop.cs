@@ -59,7 +59,7 @@ namespace WELRINOR
                 if (!Game.C_PlayerData.Play.playSaveData.UnLockCard.Contains(cardId))
                 {
                     Debug.Log(cardId);
-                    Transform Obj_Card = Instantiate(CardPrefab) as Transform;
+                    Transform Obj_Card = Instantiate(CardPrefab);
                     Obj_Card.SetParent(CardPanel);
                     Obj_Card.transform.localScale = Vector3.one;
                     // For example, Price 5 and Level 2 give 5 * 2 * 10 = 100.
