@@ -32,7 +32,7 @@ public class PlayData
     public void IniPlayData()
     {
         Debug.Log("IniPlayData");
-        bool NeedSvae = false;
+        bool NeedSave = false;
         playSaveData = new PlaySaveData();
 
         if (Tools.ExistPersistentData("SavePlay"))
@@ -61,48 +61,48 @@ public class PlayData
                 playSaveData.HeroExp.Add(0);
                 playSaveData.HeroGameLevel.Add(0);
             }
-            NeedSvae = true;
+            NeedSave = true;
         }
         // These null checks run for loaded records too, so stored data without these lists is
         // repaired and saved.
         if (playSaveData.UnLockPets == null)
         {
             playSaveData.UnLockPets = new List<int>();
-            NeedSvae = true;
+            NeedSave = true;
         }
         if (playSaveData.UnLockTalent == null)
         {
             playSaveData.UnLockTalent = new List<int>();
-            NeedSvae = true;
+            NeedSave = true;
         }
 
         if (playSaveData.UnLockTeam == null)
         {
             playSaveData.UnLockTeam = new List<int>();
-            NeedSvae = true;
+            NeedSave = true;
         }
         if (playSaveData.UnLockDeck == null)
         {
             playSaveData.UnLockDeck = new List<int>();
-            NeedSvae = true;
+            NeedSave = true;
         }
         if (playSaveData.UnLockRankCard== null)
         {
             playSaveData.UnLockRankCard = new List<int>();
-            NeedSvae = true;
+            NeedSave = true;
         }
         if (playSaveData.HeroShop == null)
         {
             playSaveData.HeroShop = new List<int>();
-            NeedSvae = true;
+            NeedSave = true;
         }
         // An empty id is treated like a missing one and replaced by the device identifier.
         if (playSaveData.SysUId==null|| playSaveData.SysUId == "")
         {
             playSaveData.SysUId= SystemInfo.deviceUniqueIdentifier;
-            NeedSvae = true;
+            NeedSave = true;
         }
-        if (NeedSvae)
+        if (NeedSave)
         {
             SavePlayData();
         }

@@ -105,15 +105,15 @@ namespace WELRINOR
             //装备
             Game.C_Localization.BulitText(Treasure, 0, null, Mathf.Min(30,rankData.treasure.Length).ToString());
             //卡组
-            Dictionary<int, CardData> Lottery = new Dictionary<int, CardData>();
+            Dictionary<int, CardData> deck = new Dictionary<int, CardData>();
             // An empty custom string leaves the deck count at 0 instead of parsing; a null string
             // would still be handed to the parser.
             if (rankData.custom != "")
             {
 
-                Lottery = JsonConvert.DeserializeObject<Dictionary<int, CardData>>(rankData.custom);
+                deck = JsonConvert.DeserializeObject<Dictionary<int, CardData>>(rankData.custom);
             }
-            Game.C_Localization.BulitText(Cards, 0, null, Lottery.Count.ToString());
+            Game.C_Localization.BulitText(Cards, 0, null, deck.Count.ToString());
         }
 
         public void FightRank()

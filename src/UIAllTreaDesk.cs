@@ -67,13 +67,13 @@ namespace WELRINOR
                 Transform go = Instantiate(CardPrefab);
                 go.SetParent(CardPanel);
                 go.transform.localScale = Vector3.one;
-                bool IsLookLog = false;
+                bool IsLock = false;
                 // A treasure is shown as locked only when its config marks it lockable and the
                 // save has not unlocked it. Locked entries stay in config order and get no touch
                 // preview.
                 if (Game.C_CfgData.DataCfg_Treasure[i].Lock == 1 && !Game.C_PlayerData.Play.playSaveData.UnLockTrea.Contains(i))
                 {
-                    IsLookLog = true;
+                    IsLock = true;
                 }
                 else 
                 {
@@ -82,7 +82,7 @@ namespace WELRINOR
                     go.SetAsFirstSibling();
                     go.gameObject.AddComponent<TouchCardShow>().smallcard = go.GetComponent<CardItem>().SmallCard;
                 }
-                go.GetComponent<CardItem>().C_ShowTreaItem(i,false,1, IsLookLog);
+                go.GetComponent<CardItem>().C_ShowTreaItem(i,false,1, IsLock);
             }
         }
     }

@@ -126,12 +126,12 @@ namespace WELRINOR
             int scrollH = Mathf.Max(Game.C_PlayerData.Desk.Dic_CardsDeskData.Count / 5 - 1, 0) * -280;
             ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, scrollH);
 
-            var trObject = Instantiate(CardPrefab);
-            trObject.SetParent(Panel);
-            trObject.transform.localScale = Vector3.one;
-            trObject.gameObject.AddComponent<TouchCardShow>().smallcard = trObject.GetComponent<CardItem>().SmallCard;
+            var petItem = Instantiate(CardPrefab);
+            petItem.SetParent(Panel);
+            petItem.transform.localScale = Vector3.one;
+            petItem.gameObject.AddComponent<TouchCardShow>().smallcard = petItem.GetComponent<CardItem>().SmallCard;
             // Only the hero's one pet is shown, at its saved level.
-            trObject.GetComponent<CardItem>().C_ShowPetItem(Game.C_PlayerData.Hero.heroSaveData.m_PetId, Game.C_PlayerData.Hero.heroSaveData.m_PetLevel);
+            petItem.GetComponent<CardItem>().C_ShowPetItem(Game.C_PlayerData.Hero.heroSaveData.m_PetId, Game.C_PlayerData.Hero.heroSaveData.m_PetLevel);
 
         }
 

@@ -151,7 +151,7 @@ namespace WELRINOR
 
         private void Start()
         {
-            Btn_Get.onClick.AddListener(colsedAward);
+            Btn_Get.onClick.AddListener(closeAward);
         }
         private void Update()
         {
@@ -166,7 +166,7 @@ namespace WELRINOR
                 expAnimVal += Mathf.Max((expAnimMax - expAnimLast) / 30, 2);
                 expData.AddExp -= Mathf.Max((expAnimMax - expAnimLast) / 30, 2);
                 // On reaching the next threshold, the animation pauses behind the level-up card.
-                // colsedAward resumes it, and CreatExp sets up the next level's span.
+                // closeAward resumes it, and CreatExp sets up the next level's span.
                 if (expAnimVal >= expAnimMax)
                 {
                     AwardPlane.gameObject.SetActive(true);
@@ -187,7 +187,7 @@ namespace WELRINOR
             }
         }
 
-        private void colsedAward()
+        private void closeAward()
         {
             // Resumes the experience animation after the level-up card is dismissed.
             expAnim = true;
@@ -234,14 +234,14 @@ namespace WELRINOR
 
                     if (ScoreCfg.ValArray[4] != 0)
                     {
-                        int[] I;
+                        int[] idText;
 
                         if (ScoreCfg.ValArray[0] == 999)
-                            I = new int[] { ScoreCfg.Name[0] + ScoreCfg.ValArray[4] };
+                            idText = new int[] { ScoreCfg.Name[0] + ScoreCfg.ValArray[4] };
                         else
-                            I = new int[] { ScoreCfg.Name[scorelevel - 1] + ScoreCfg.ValArray[4] };
+                            idText = new int[] { ScoreCfg.Name[scorelevel - 1] + ScoreCfg.ValArray[4] };
 
-                        Score.gameObject.AddComponent<TouchShowItem>().IdText = I;
+                        Score.gameObject.AddComponent<TouchShowItem>().IdText = idText;
                     }
                     // Row value is its flat points plus its percent of the total sum. For example,
                     // 20 points plus 5% of 200 gives 30.
@@ -312,13 +312,13 @@ namespace WELRINOR
 
             for (var i = 0; i < CardPlane.transform.childCount; i++)
                 Destroy(CardPlane.transform.GetChild(i).gameObject);
-            var D = new CardData();
-            D.CardCfgId = cardId;
+            var cardData = new CardData();
+            cardData.CardCfgId = cardId;
             var cardItem = Instantiate(CardPrefab);
             cardItem.SetParent(CardPlane);
             cardItem.transform.localScale = new Vector3(2f, 2f, 2f);
             cardItem.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-            cardItem.GetComponent<CardItem>().C_ShowCardItem(D);
+            cardItem.GetComponent<CardItem>().C_ShowCardItem(cardData);
         }
 
 

@@ -107,9 +107,9 @@ namespace WELRINOR
             Game.C_TempData.Battle.Pause = false;
             Game.C_TempData.Battle.GameEnd = false;
             Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("PaseShow", 0));
-            var D = new EvenData((int)Enum_BattleEven.BaseHP, 0, 0, Enum_UnitType.Unknown, null);
-            D._Carp = 1;
-            Game.C_MsgEvent.SendMessage(Enum_EvenKey.BattleEven, new KeyValuesUpdate("BattleEven", D));
+            var evenData = new EvenData((int)Enum_BattleEven.BaseHP, 0, 0, Enum_UnitType.Unknown, null);
+            evenData._Carp = 1;
+            Game.C_MsgEvent.SendMessage(Enum_EvenKey.BattleEven, new KeyValuesUpdate("BattleEven", evenData));
         }
     }
 

@@ -106,13 +106,13 @@ namespace WELRINOR
         /// </summary>
         void UpDataHeroShop()
         {
-            List<int> lis = new List<int>();
-            lis.Add(0);
-            lis.Add(1);
-            lis.Add(8);
-            for (int i = 0; i < lis.Count; i++)
+            List<int> heroIds = new List<int>();
+            heroIds.Add(0);
+            heroIds.Add(1);
+            heroIds.Add(8);
+            for (int i = 0; i < heroIds.Count; i++)
             {
-                if (Tools.TryHeroSaveid(lis[i]))
+                if (Tools.TryHeroSaveid(heroIds[i]))
                 {
                     Filish[i].gameObject.SetActive(true);
                     Btn_Buy[i].GetComponent<Image>().enabled = false;

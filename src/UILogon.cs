@@ -151,15 +151,15 @@ namespace WELRINOR
             else {
                 apple.gameObject.SetActive(true);
             }
-            bool IsCan = false;
+            bool HasLockedCard = false;
             // The badge is shown when at least one card listed in setting 20004 is still locked
             // and Gold_R is above 0.
-            foreach (int valArray in Game.C_CfgData.DataCfg_Setting[20004].ValArray) {
-                if (!Game.C_PlayerData.Play.playSaveData.UnLockCard.Contains(valArray)) {
-                    IsCan = true;
+            foreach (int cardId in Game.C_CfgData.DataCfg_Setting[20004].ValArray) {
+                if (!Game.C_PlayerData.Play.playSaveData.UnLockCard.Contains(cardId)) {
+                    HasLockedCard = true;
                 }
             }
-            if (IsCan && Game.C_PlayerData.Play.playSaveData.Gold_R > 0)
+            if (HasLockedCard && Game.C_PlayerData.Play.playSaveData.Gold_R > 0)
             {
                 Rank_M.gameObject.SetActive(true);
             }

@@ -74,7 +74,7 @@ namespace WELRINOR
             int num = Mathf.Max(cardCount / 5 - 1, 0);
             ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, num * -80);
 
-            foreach (var cardId in newCardsDic)
+            foreach (var card in newCardsDic)
             {
                 Transform go = Instantiate(CardPrefab);
                 go.SetParent(CardPanel);
@@ -82,11 +82,11 @@ namespace WELRINOR
                 string count = "";
                 // A count suffix such as " X3" is added only for duplicates. A single copy shows
                 // the name alone.
-                if (cardId.Value > 1)
+                if (card.Value > 1)
                 {
-                    count = " X"+cardId.Value;
+                    count = " X"+card.Value;
                 }
-                Game.C_Localization.BulitText(go.GetComponent<Text>(), Game.C_CfgData.DataCfg_Card[cardId.Key].Name,null, count);
+                Game.C_Localization.BulitText(go.GetComponent<Text>(), Game.C_CfgData.DataCfg_Card[card.Key].Name,null, count);
             }
         }
         private void showTreas() {
@@ -94,11 +94,11 @@ namespace WELRINOR
                 Destroy(TreaPanel.transform.GetChild(i).gameObject);
             }
 
-            foreach (var itemTreaId in logRecordData.Dic_TreasureDeskData) {
+            foreach (var trea in logRecordData.Dic_TreasureDeskData) {
                 Transform go = Instantiate(TreaPrefab);
                 go.SetParent(TreaPanel);
                 go.transform.localScale = Vector3.one;
-                go.GetComponent<TreaTextItem>().C_ShowTreaItem(itemTreaId.Key, itemTreaId.Value);
+                go.GetComponent<TreaTextItem>().C_ShowTreaItem(trea.Key, trea.Value);
             }
         }
 

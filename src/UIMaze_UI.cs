@@ -24,9 +24,9 @@ namespace WELRINOR
         public Text Att_2_Val;
         public Text Att_3_Val;
         public Text Att_4_Val;
-        bool MzSkilOpen = true;
+        bool MzSkillOpen = true;
         float showtime = 0.3f;
-        List<Showdata> showId = new List<Showdata>();
+        List<Showdata> showQueue = new List<Showdata>();
         public Transform Card;
         public Transform CardAward;
         public Transform TreaAward;
@@ -75,7 +75,7 @@ namespace WELRINOR
             //显示技能
             RigisterButtonObjectEvent("btn_MazeSkShow", p =>
             {
-                if (!MzSkilOpen) return;
+                if (!MzSkillOpen) return;
                 // The skill is usable only when its counter has reached the hero's configured
                 // cooldown, the skill is open, and the maze scene is active. MzSkUPData shows the ready
                 // marker under the same rule.
@@ -138,7 +138,7 @@ namespace WELRINOR
                      {
                          Showdata showdata = new Showdata();
                          showdata.type = 8;
-                         showId.Add(showdata);
+                         showQueue.Add(showdata);
                      }
                  }
                  //返回卡牌金币
@@ -153,7 +153,7 @@ namespace WELRINOR
                      {
                          Showdata showdata = new Showdata();
                          showdata.type = 9;
-                         showId.Add(showdata);
+                         showQueue.Add(showdata);
                      }
                  }
                  //名字
@@ -195,7 +195,7 @@ namespace WELRINOR
                                  showdata.type = 13;
                                  break;
                          }
-                         showId.Add(showdata);
+                         showQueue.Add(showdata);
                      }
                  }
                  //宠物
@@ -221,7 +221,7 @@ namespace WELRINOR
                      // current pet id and hero level when it is shown.
                      showdata.data = (CardData)p.Values;
                      showdata.type = 7;
-                     showId.Add(showdata);
+                     showQueue.Add(showdata);
                  }
                  //卡牌获得动画
                  if (p.Key == "CardAward")
@@ -229,7 +229,7 @@ namespace WELRINOR
                      Showdata showdata = new Showdata();
                      showdata.data = (CardData)p.Values;
                      showdata.type = 1;
-                     showId.Add(showdata);
+                     showQueue.Add(showdata);
                  }
                  //卡牌赐福 2个卡片
                  if (p.Key == "CardBlessShow")
@@ -244,7 +244,7 @@ namespace WELRINOR
                      Showdata showdata = new Showdata();
                      showdata.data = (CardData)p.Values;
                      showdata.type = 2;
-                     showId.Add(showdata);
+                     showQueue.Add(showdata);
                  }
                  //获得强力卡
                  if (p.Key == "CardFrist")
@@ -252,7 +252,7 @@ namespace WELRINOR
                      Showdata showdata = new Showdata();
                      showdata.data = (CardData)p.Values;
                      showdata.type = 3;
-                     showId.Add(showdata);
+                     showQueue.Add(showdata);
                  }
                  //卡牌变化（恢复
                  if (p.Key == "CardChange")
@@ -260,7 +260,7 @@ namespace WELRINOR
                      Showdata showdata = new Showdata();
                      showdata.data = (CardData)p.Values;
                      showdata.type = 4;
-                     showId.Add(showdata);
+                     showQueue.Add(showdata);
                  }
                  //文字显示
                  if (p.Key == "ShowText")
@@ -271,7 +271,7 @@ namespace WELRINOR
                      showdata.data = new CardData();
                      showdata.data.CardCfgId = (int)p.Values;
                      showdata.type = 5;
-                     showId.Add(showdata);
+                     showQueue.Add(showdata);
                  }
                  //珍宝获得展示
                  if (p.Key == "TreaAward")
@@ -281,7 +281,7 @@ namespace WELRINOR
                      showdata.data = new CardData();
                      showdata.data.CardCfgId = (int)p.Values;
                      showdata.type = 6;
-                     showId.Add(showdata);
+                     showQueue.Add(showdata);
                  }
              });
             //检测主界面迷宫技能
@@ -290,13 +290,13 @@ namespace WELRINOR
                  if (p.Key == "MzSkillOpen")
                  {
                      // Opening or closing the skill refreshes the button at once, since the ready
-                     // marker depends on MzSkilOpen.
-                     MzSkilOpen = true;
+                     // marker depends on MzSkillOpen.
+                     MzSkillOpen = true;
                      MzSkUPData();
                  }
                  if (p.Key == "MzSkillColsed")
                  {
-                     MzSkilOpen = false;
+                     MzSkillOpen = false;
                      MzSkUPData();
                  }
              });
@@ -331,7 +331,7 @@ namespace WELRINOR
         //展示计时
         void Update()
         {
-            if (showId.Count == 0)
+            if (showQueue.Count == 0)
             {
                 return;
             }
@@ -344,7 +344,7 @@ namespace WELRINOR
             // The queue is read from its end, so entries show newest first; one entry leaves every
             // 0.3 seconds. While the queue is empty the timer is not counted down, so the first
             // entry after an idle spell waits a full 0.3 seconds.
-            Showdata showdata = showId[showId.Count - 1];
+            Showdata showdata = showQueue[showQueue.Count - 1];
             switch (showdata.type)
             {
                 case 1://卡牌获得
@@ -389,7 +389,7 @@ namespace WELRINOR
                     AttShow(3);
                     break;
             }
-            showId.RemoveAt(showId.Count - 1);
+            showQueue.RemoveAt(showQueue.Count - 1);
         }
 
         //金币刷新
@@ -455,7 +455,7 @@ namespace WELRINOR
             int CoolVal = Game.C_PlayerData.Hero.heroSaveData.m_MzSkill_CoolDown;
             // When ready, the touch tooltip on the button is switched off so a tap reaches the
             // button. Otherwise the tooltip stays on.
-            if (CoolVal >= CoolTime && Game.C_Scene.SceneId == (int)SceneEnum.Maze && MzSkilOpen)
+            if (CoolVal >= CoolTime && Game.C_Scene.SceneId == (int)SceneEnum.Maze && MzSkillOpen)
             {
                 MzSkReady.gameObject.SetActive(true);
                 Btn_MzSk.GetComponent<TouchShowItem>().enabled = false;
@@ -662,12 +662,12 @@ namespace WELRINOR
             CardItem item = award.GetComponent<CardItem>();
 
             // cardData.CardCfgId here is a treasure id, not a card id.
-            Cfg_Treasure evnCfg = Game.C_CfgData.DataCfg_Treasure[cardData.CardCfgId];
+            Cfg_Treasure treaCfg = Game.C_CfgData.DataCfg_Treasure[cardData.CardCfgId];
 
-            Game.C_Localization.BulitText(item.Name, evnCfg.Name);
+            Game.C_Localization.BulitText(item.Name, treaCfg.Name);
 
 
-            item.CardImgae.sprite = Resources.Load<GameObject>("IconSprite/Treasure_" + evnCfg.Icon).GetComponent<SpriteRenderer>().sprite;
+            item.CardImgae.sprite = Resources.Load<GameObject>("IconSprite/Treasure_" + treaCfg.Icon).GetComponent<SpriteRenderer>().sprite;
             Destroy(award.gameObject, 1f);
         }
 

@@ -50,10 +50,10 @@ namespace WELRINOR
             ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, addOff);
             foreach (var item in Game.C_CfgData.DataCfg_Setting[showCardSetId].ValArray)
             {
-                CardData m_CardData = new CardData();
-                m_CardData.CardId = 1;
-                m_CardData.CardCfgId = item;
-                var cardId = m_CardData.CardCfgId;
+                CardData cardData = new CardData();
+                cardData.CardId = 1;
+                cardData.CardCfgId = item;
+                var cardId = cardData.CardCfgId;
                 Debug.Log(cardId);
                 // Only cards not yet unlocked are listed.
                 if (!Game.C_PlayerData.Play.playSaveData.UnLockCard.Contains(cardId))
@@ -65,7 +65,7 @@ namespace WELRINOR
                     // For example, Price 5 and Level 2 give 5 * 2 * 10 = 100.
                     var price = Game.C_CfgData.DataCfg_Card[cardId].Price * Game.C_CfgData.DataCfg_Card[cardId].Level*10;
                     Debug.Log(price);
-                    Obj_Card.GetComponent<CardItem>().C_ShowCardItem(m_CardData, false, false, false, false, price);
+                    Obj_Card.GetComponent<CardItem>().C_ShowCardItem(cardData, false, false, false, false, price);
            
                     Obj_Card.gameObject.AddComponent<TouchCardRankShop>().smallcard = Obj_Card.GetComponent<CardItem>().SmallCard;
 
