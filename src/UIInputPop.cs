@@ -24,9 +24,8 @@ namespace WELRINOR
                 Game.C_Audio.PlaySound("Btn_Click");
                 // An empty field, or one that is not a number, closes without changing the seed.
                 // Dashes are stripped so a seed typed in dash-separated groups parses as one number.
-                if (InpuText.text != "" && ulong.TryParse(InpuText.text.Replace("-",""), out ulong val))
+                if (ulong.TryParse(InpuText.text.Replace("-",""), out ulong val))
                 {
-
                     Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("SetSeed", val));
                 }
                 Game.C_UI.CloseUIForms("UIInputPop");
